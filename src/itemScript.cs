@@ -113,7 +113,7 @@ public class itemScript : MonoBehaviour
 						}
 					
 			
-				if (pS.bubble != null && itemType == 3) {
+				if (pS.shielded && itemType == 3) {
 						if (myBoxCollider.enabled)
 								myBoxCollider.enabled = false;
 				}

@@ -124,10 +124,10 @@ public class languageScript : MonoBehaviour
 						BR.color = c0;
 				}
 
-				// Starts the countdown on the first pick when "model" is 0. "model" is not saved
-				// here, so this runs only while the bar is still hidden; the recursive
-				// updateScreen call stops there because the bar is now enabled.
+				// Starts the countdown on the first pick when "model" is 0, and saves the first
+				// ship (1) as "model", so this runs once and a later start counts down by itself.
 				if (PlayerPrefs.GetInt ("model") == 0 && loadingBar.GetComponent<SpriteRenderer> ().enabled == false) {
+						PlayerPrefs.SetInt ("model", 1);
 						loadingBar.GetComponent<SpriteRenderer> ().enabled = true;
 						Invoke ("myTymer", 0.1f);
 						updateScreen ();

@@ -50,9 +50,8 @@ public class poolScript : MonoBehaviour {
 		}
 
 
-		// Only 35 of 38 slots are filled; the release loop reads slot 35 and beyond only after the
-		// first 35 are all active.
-		shotOneArray = new bulletsAndRayScript[38];
+		// Every slot is filled, so the release loop drops the request once all 35 are active.
+		shotOneArray = new bulletsAndRayScript[35];
 		for (int so = 0; so < 35; so++) {
 			GameObject theSO = Instantiate(shot1, new Vector3(0, 5.44f, transform.position.z), transform.rotation) as GameObject;
 			theSO.transform.parent = transform;
@@ -60,8 +59,8 @@ public class poolScript : MonoBehaviour {
 			shotOneArray[so] = theSO.GetComponent<bulletsAndRayScript>();
 		}
 
-		// Only 21 of 25 slots are filled, so the same condition applies from slot 21 on.
-		shotTwoArray = new bulletsAndRayScript[25];
+		// The same for the 21 slots here.
+		shotTwoArray = new bulletsAndRayScript[21];
 		for (int s = 0; s < 21; s++) {
 			GameObject theS = Instantiate(shot2, new Vector3(0, 5.44f, transform.position.z), transform.rotation) as GameObject;
 			theS.transform.parent = transform;
