@@ -25,7 +25,7 @@ public class itemScript : MonoBehaviour
 				killMe = false;
 				status = 0;
 				gameObject.transform.localScale = new Vector3 (1, 1, 1);
-				gameObject.transform.localRotation = new Quaternion (0, 0, 0, 00);
+				gameObject.transform.localRotation = new Quaternion (0, 0, 0, 1);
 				GetComponent<SpriteRenderer> ().color = c1;
 		}
 	
@@ -148,6 +148,7 @@ public class itemScript : MonoBehaviour
 				// this check runs before the pause return so it works while paused.
 				if (transform.position.y > 5.5f || killMe || transform.position.y < -5.6f) {
 						desactiveMaster ();
+						return;
 				}
 
 				if (pS.paused)

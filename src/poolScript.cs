@@ -42,7 +42,7 @@ public class poolScript : MonoBehaviour {
 		enemyArray = new enemyScript[5];
 		for (int ene = 0; ene < 5; ene++) {
 			
-			GameObject theEnemy = Instantiate(enemy, new Vector3(-6.0f, -8.0f,0), new Quaternion(0,0,0,0)) as GameObject;
+			GameObject theEnemy = Instantiate(enemy, new Vector3(-6.0f, -8.0f,0), new Quaternion(0,0,0,1)) as GameObject;
 			theEnemy.GetComponentInChildren<enemyScript>().enemyConfig (false, false, false, 0);
 			theEnemy.transform.parent = gameStageTransform;
 			theEnemy.SetActive(false);
