@@ -5,7 +5,7 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// Jobs 2 to 12: the scene "Main".
+/// The scene "Main".
 /// </summary>
 public class game {
 

@@ -3,7 +3,7 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// Job 1: the language screen.
+/// The language screen.
 /// </summary>
 public class language {
 
